@@ -29,6 +29,8 @@ public class Crypto : MonoBehaviour
                 des.Key = Encoding.ASCII.GetBytes("KEYBASIC");
                 break;
         }
+        // Both directions use the key as the IV, so a string comes back whole under its difficulty.
+        des.IV = des.Key;
                 
         // Input must be Base64 text; malformed input throws from FromBase64String before any
         // decryption.
@@ -56,6 +58,8 @@ public class Crypto : MonoBehaviour
                 des.Key = Encoding.ASCII.GetBytes("KEYBASIC");
                 break;
         }
+        // Both directions use the key as the IV, so a string comes back whole under its difficulty.
+        des.IV = des.Key;
                 
         // Zero padding means decrypted text can come back with trailing zero characters when the
         // length is not a multiple of the eight-byte block.

@@ -81,7 +81,16 @@ public class GameManager : MonoBehaviour {
 
 		Application.targetFrameRate = 60;
 
-
+		// Uploads wait for a name other than "DEFAULT": the Steam name, or one made once and kept.
+		if (steam == true) {
+			playerName = SteamFriends.GetPersonaName();
+			playerSteamID = SteamUser.GetSteamID();
+		} else {
+			if (!PlayerPrefs.HasKey("PlayerName")) {
+				PlayerPrefs.SetString("PlayerName", KeyGen.GenAlphabets() + KeyGen.GenAlphabets() + KeyGen.GenAlphabets() + KeyGen.GenNumbers());
+			}
+			playerName = PlayerPrefs.GetString("PlayerName");
+		}
 
 		if (hideCursor == true)
 		{

@@ -1,0 +1,7 @@
+public enum Difficulty
+{
+	practice,
+	basic,
+	super,
+	ultra
+}

@@ -1,0 +1,7 @@
+public enum NavigationMenu
+{
+	titleMenu,
+	settingsMenu,
+	creditsMenu,
+	gameOverMenu
+}

@@ -1,0 +1,7 @@
+public enum VelociboxPlane
+{
+	ground,
+	ceiling,
+	left,
+	right
+}
