@@ -33,7 +33,6 @@ public class Scene
 		controller.pm = movement;
 		controller.mobileTouch = touch;
 		controller.accelerometerEnabled = tilt;
-		controller.enabled = false;
 		var interaction = cube.AddComponent<PlayerBlockInteractionModel>();
 		interaction.pickUpEffect = Effect("PickUpEffect", prefabs, true);
 		interaction.heatWaveEffect = Effect("HeatWave", prefabs, false);
@@ -177,6 +176,7 @@ public class Scene
 		Join(settingsManager.tweenAlpha, settingsManager, "StartListeningForInputs");
 		Label("Caption", settings, "SETTINGS  (UP / DOWN, RETURN, ESCAPE)");
 		var settingsMenu = Menu("SettingsMenu", settings, NavigationMenu.settingsMenu, settingsManager);
+		settingsManager.menuNavigation = settingsMenu;
 		settingsMenu.selectionID = 999;
 		Toggle<AntiAliasingToggleButton>(settingsMenu, "ANTI-ALIASING", false);
 		Toggle<FullScreenToggleButton>(settingsMenu, "FULL SCREEN", false);

@@ -53,11 +53,10 @@ public class PlayerBlockInteractionModel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The cube stops and takes no more steering until the next slam.
+	/// The cube stops where it is, with a shake.
 	/// </summary>
 	public void StopPlayerRun()
 	{
-		GetComponent<PlayerController>().enabled = false;
 		GetComponent<PlayerMovementModel>().TranslateLaterally(0);
 		Thinksquirrel.Utilities.CameraShake.ShakeAll();
 	}

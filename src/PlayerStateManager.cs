@@ -28,7 +28,6 @@ public class PlayerStateManager : MonoBehaviour
 		Transform player = GameManager.Instance.player;
 		player.localPosition = new Vector3(0, -LevelManager.levelConstraints.y, player.localPosition.z);
 		GameManager.currentPlane = VelociboxPlane.ground;
-		player.GetComponent<PlayerController>().enabled = true;
 		MasterAudio.PlaySoundAndForget("CubeSlam");
 		Thinksquirrel.Utilities.CameraShake.ShakeAll();
 		Invoke("StartRun", slamDelay);

@@ -98,25 +98,21 @@ public class Play : IDisposable
 		Engine.Step();
 	}
 
-	/// <summary>Steers to the nearest object of the tag ahead until it's gone (taken, or hit) or has passed;
-	/// false where none came or it passed.</summary>
+	/// <summary>Steers to the nearest object of the tag ahead until it's taken (or hit, for a block: the run
+	/// ends and it goes), trying the next where one passes; false where none was reached in time.</summary>
 	public bool Reach(string tag = "PickUp", int frames = 1500)
 	{
 		BoxCollider target = null;
 		for (int frame = 0; frame < frames; frame++)
 		{
-			if (target == null || !target.gameObject.activeInHierarchy)
+			if (target != null && (!target.gameObject.activeSelf || (tag != "PickUp" && !target.gameObject.activeInHierarchy)))
 			{
-				if (target != null)
-				{
-					Hold(0);
-					return true;
-				}
+				Hold(0);
+				return true;
+			}
+			if (target == null || !target.gameObject.activeInHierarchy || target.transform.position.z < -100)
 				target = UnityEngine.Object.FindObjectsOfType(typeof(BoxCollider)).Cast<BoxCollider>().Where(b => b.tag == tag && b.transform.position.z > 0)
 					.OrderBy(b => b.transform.position.z).FirstOrDefault();
-			}
-			if (target != null && target.transform.position.z < -100)
-				break;
 			if (target != null)
 				Steer(target.transform.position);
 			else
@@ -124,6 +120,12 @@ public class Play : IDisposable
 		}
 		Hold(0);
 		return false;
+	}
+
+	public void LevelUp(int level)
+	{
+		while (GameManager.multiplier < level)
+			Assert.True(Reach(), "no pickup reached");
 	}
 
 	public void Collect(int count)
