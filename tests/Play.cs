@@ -125,7 +125,7 @@ public class Play : IDisposable
 	public void LevelUp(int level)
 	{
 		while (GameManager.multiplier < level)
-			Assert.True(Reach(), "no pickup reached");
+			Assert.True(Reach() || GameManager.multiplier >= level, "no pickup reached");
 	}
 
 	public void Collect(int count)

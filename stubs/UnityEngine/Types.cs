@@ -208,11 +208,18 @@ namespace UnityEngine
 		public static void SetQualityLevel(int index) { level = index; }
 	}
 
+	/// <summary>The display mode is kept in PlayerPrefs, as the engine keeps it, so it lasts to the next start.</summary>
 	public static class Screen
 	{
 		public static bool showCursor = true;
-		public static bool fullScreen;
 		public static int width = 1024, height = 576;
+
+		public static bool fullScreen
+		{
+			get { return PlayerPrefs.GetInt("Screenmanager Is Fullscreen mode") == 1; }
+			set { PlayerPrefs.SetInt("Screenmanager Is Fullscreen mode", value ? 1 : 0); }
+		}
+
 		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; fullScreen = fullscreen; }
 	}
 
