@@ -500,12 +500,18 @@ public class Scene
 		if (Time.timeScale == 0)
 			screen.AppendLine("(paused)");
 		Vector3 at = cube.transform.position;
-		screen.AppendLine("cube: " + GameManager.currentPlane + " " + at);
+		screen.AppendLine("cube:    " + Where(at));
 		foreach (var box in Object.FindObjectsOfType(typeof(BoxCollider)).Cast<BoxCollider>()
 			.Where(b => b.tag != "SpawnTrigger" && b.gameObject != cube && b.transform.position.z > at.z - 100)
 			.OrderBy(b => b.transform.position.z).Take(8))
-			screen.AppendLine("  " + (box.tag == "PickUp" ? "pickup" : "block ") + " " + box.transform.position);
+			screen.AppendLine((box.tag == "PickUp" ? "  pickup " : "  block  ") + Where(box.transform.position));
 		return screen.ToString();
+	}
+
+	static string Where(Vector3 p)
+	{
+		string plane = p.y <= 1 - Half ? "ground" : p.y >= Half - 1 ? "ceiling" : p.x < 0 ? "left wall" : "right wall";
+		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0,-10} x={1:0} y={2:0} z={3:0}", plane, p.x, p.y, p.z);
 	}
 
 	static void Describe(Transform at, float alpha, StringBuilder screen)
