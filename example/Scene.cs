@@ -143,12 +143,7 @@ public class Scene
 		hudManager.instructionsPanel = instructions.gameObject;
 
 		// Title
-		Transform title = Panel("Title", root.transform, 1);
-		var titleManager = title.gameObject.AddComponent<MainTitleManager>();
-		titleManager.uiPanel = title.GetComponent<UIPanel>();
-		titleManager.tweenAlpha = Fade(title, 1);
-		Join(titleManager.tweenAlpha, titleManager, "TitleTweenFinished");
-		Label("Hint", title, "UP / DOWN: CHOOSE   RETURN: CONFIRM");
+		Transform title = Screen<MainTitleManager>(root.transform, "Title", 1, "UP / DOWN: CHOOSE   RETURN: CONFIRM", "TitleTweenFinished").transform;
 		var titleMenu = Make("TitleMenu", title).gameObject.AddComponent<LoopMenuNavigation>();
 		titleMenu.navigationMenu = NavigationMenu.titleMenu;
 		titleMenu.selectionID = 1002;
@@ -164,17 +159,11 @@ public class Scene
 			Entry<CreditsButton>("Credits", titleMenu).transform,
 			Entry<QuitButton>("Quit", titleMenu).transform,
 		};
-		Transform cover = Panel("TitleCover", root.transform, 0);
-		cover.gameObject.AddComponent<MainTitleCoverPanelManager>().tweenAlpha = Fade(cover, 0);
+		Screen<MainTitleCoverPanelManager>(root.transform, "TitleCover", 0, "");
 
 		// Settings
-		Transform settings = Panel("Settings", root.transform, 0);
-		var settingsManager = settings.gameObject.AddComponent<SettingsManager>();
-		settingsManager.uiPanel = settings.GetComponent<UIPanel>();
-		settingsManager.tweenAlpha = Fade(settings, 0);
-		Join(settingsManager.tweenAlpha, settingsManager, "ActivateNavigations");
-		Join(settingsManager.tweenAlpha, settingsManager, "StartListeningForInputs");
-		Label("Caption", settings, "SETTINGS  (UP / DOWN, RETURN, ESCAPE)");
+		var settingsManager = Screen<SettingsManager>(root.transform, "Settings", 0, "SETTINGS  (UP / DOWN, RETURN, ESCAPE)", "ActivateNavigations", "StartListeningForInputs");
+		Transform settings = settingsManager.transform;
 		var settingsMenu = Menu("SettingsMenu", settings, NavigationMenu.settingsMenu, settingsManager);
 		settingsManager.menuNavigation = settingsMenu;
 		settingsMenu.selectionID = 999;
@@ -203,12 +192,8 @@ public class Scene
 		Click(fovLabel.gameObject, fov, "ToggleFieldOfVision");
 
 		// Statistics
-		Transform statistics = Panel("Statistics", root.transform, 0);
-		var statisticsManager = statistics.gameObject.AddComponent<StatisticsManager>();
-		statisticsManager.uiPanel = statistics.GetComponent<UIPanel>();
-		statisticsManager.tweenAlpha = Fade(statistics, 0);
-		Join(statisticsManager.tweenAlpha, statisticsManager, "StartListeningForInputs");
-		Label("Caption", statistics, "STATISTICS  (RETURN OR ESCAPE: BACK)");
+		var statisticsManager = Screen<StatisticsManager>(root.transform, "Statistics", 0, "STATISTICS  (RETURN OR ESCAPE: BACK)", "StartListeningForInputs");
+		Transform statistics = statisticsManager.transform;
 		statisticsManager.highscoreLabel = Label("Value", Label("Best", statistics, "BEST SCORE").transform, "0");
 		statisticsManager.topMultiplierLabel = Label("Value", Label("Top", statistics, "TOP LEVEL").transform, "0");
 		statisticsManager.totalPlaytimeLabel = Label("Value", Label("Time", statistics, "TOTAL PLAY TIME").transform, "");
@@ -217,11 +202,8 @@ public class Scene
 		statisticsManager.cubesCollectedLabel = Label("Value", Label("Cubes", statistics, "CUBES COLLECTED").transform, "0");
 
 		// Leaderboard
-		Transform leaderboard = Panel("Leaderboard", root.transform, 0);
-		var leaderboardManager = leaderboard.gameObject.AddComponent<LeaderboardManager>();
-		leaderboardManager.uiPanel = leaderboard.GetComponent<UIPanel>();
-		leaderboardManager.tweenAlpha = Fade(leaderboard, 0);
-		Label("Caption", leaderboard, "LEADERBOARD  (RETURN OR ESCAPE: BACK)");
+		var leaderboardManager = Screen<LeaderboardManager>(root.transform, "Leaderboard", 0, "LEADERBOARD  (RETURN OR ESCAPE: BACK)");
+		Transform leaderboard = leaderboardManager.transform;
 		leaderboardManager.leaderboardNodes = Enumerable.Range(1, 10).Select(i =>
 		{
 			UILabel rank = Label("Row" + i, leaderboard, "");
@@ -237,12 +219,8 @@ public class Scene
 		}).ToArray();
 
 		// Credits
-		Transform credits = Panel("Credits", root.transform, 0);
-		var creditsManager = credits.gameObject.AddComponent<CreditsManager>();
-		creditsManager.uiPanel = credits.GetComponent<UIPanel>();
-		creditsManager.tweenAlpha = Fade(credits, 0);
-		Join(creditsManager.tweenAlpha, creditsManager, "ActivateNavigations");
-		Label("Caption", credits, "CREDITS");
+		var creditsManager = Screen<CreditsManager>(root.transform, "Credits", 0, "CREDITS", "ActivateNavigations");
+		Transform credits = creditsManager.transform;
 		Label("Line1", credits, "THANK YOU FOR PLAYING");
 		creditsManager.menuNavigation = Menu("CreditsMenu", credits, NavigationMenu.creditsMenu, creditsManager);
 		Option<BackButton>(creditsManager.menuNavigation, "BACK").managerScript = creditsManager;
@@ -274,12 +252,8 @@ public class Scene
 		var gameOverMenu = Menu("GameOverMenu", gameOverObject, NavigationMenu.gameOverMenu, null);
 		Option<ReplayButton>(gameOverMenu, "REPLAY");
 		gameOverMenu.managerScript = Option<MenuButton>(gameOverMenu, "MENU");
-		Transform unlocked = Panel("SuperUnlocked", root.transform, 0);
-		Label("Text", unlocked, "SUPER UNLOCKED");
-		unlocked.gameObject.AddComponent<SuperUnlockManager>().tweenAlpha = Fade(unlocked, 0);
-		Transform ending = Panel("Ending", root.transform, 0);
-		Label("Text", ending, "THE TUNNEL IS YOURS. YOU HAVE WON");
-		ending.gameObject.AddComponent<EndGameManager>().tweenAlpha = Fade(ending, 0);
+		Screen<SuperUnlockManager>(root.transform, "SuperUnlocked", 0, "SUPER UNLOCKED");
+		Screen<EndGameManager>(root.transform, "Ending", 0, "THE TUNNEL IS YOURS. YOU HAVE WON");
 
 		// Tutorial
 		Transform tutorialPanel = Panel("Tutorial", root.transform, 1);
@@ -357,6 +331,21 @@ public class Scene
 		tween.tweenFactor = factor;
 		tween.enabled = false;
 		return tween;
+	}
+
+	/// <summary>A screen: a panel with its manager, whose uiPanel and tweenAlpha are wired and whose tween's
+	/// onFinished runs the named methods, and a caption.</summary>
+	static T Screen<T>(Transform parent, string name, float alpha, string caption, params string[] finished) where T : MonoBehaviour, new()
+	{
+		Transform panel = Panel(name, parent, alpha);
+		var manager = panel.gameObject.AddComponent<T>();
+		typeof(T).GetField("uiPanel")?.SetValue(manager, panel.GetComponent<UIPanel>());
+		TweenAlpha tween = Fade(panel, alpha);
+		typeof(T).GetField("tweenAlpha").SetValue(manager, tween);
+		foreach (string method in finished)
+			Join(tween, manager, method);
+		Label("Caption", panel, caption);
+		return manager;
 	}
 
 	static void Join(UITweener tween, MonoBehaviour target, string method) { tween.onFinished.Add(new EventDelegate(target, method)); }

@@ -25,7 +25,6 @@ public class SuperUnlockManager : MonoBehaviour
 	public void ShowSuperUnlocked()
 	{
 		PlayerPrefs.SetInt("SuperUnlocked", 1);
-		MasterAudio.PlaySoundAndForget("Achievement2");
 		tweenAlpha.PlayForward();
 		Invoke("ShowGameOver", showSeconds);
 	}

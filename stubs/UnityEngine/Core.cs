@@ -16,7 +16,6 @@ namespace UnityEngine
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null); }
-		public override string ToString() { return name; }
 
 		/// <summary>The first component of the type on an active object, as the engine finds it.</summary>
 		public static Object FindObjectOfType(Type type)
@@ -240,19 +239,12 @@ namespace UnityEngine
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started: no such method on " + GetType().Name);
 				return null;
 			}
-			return Begin((IEnumerator)method.Invoke(this, null), methodName);
-		}
-
-		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
-
-		Coroutine Begin(IEnumerator routine, string methodName)
-		{
 			if (!gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
-			var coroutine = new Coroutine { routine = routine, name = methodName };
+			var coroutine = new Coroutine { routine = (IEnumerator)method.Invoke(this, null), name = methodName };
 			coroutines.Add(coroutine);
 			Advance(coroutine);
 			return coroutine;

@@ -62,7 +62,6 @@ namespace UnityEngine
 		public override bool Equals(object other) { return other is Vector3 v && this == v; }
 		public override int GetHashCode() { return (x, y, z).GetHashCode(); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.#}, {1:0.#}, {2:0.#})", x, y, z); }
 	}
 
 	public struct Quaternion
@@ -111,7 +110,6 @@ namespace UnityEngine
 		static System.Random random = new System.Random();
 		/// <summary>The upper bound is excluded.</summary>
 		public static int Range(int min, int max) { return random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 
 	public static class Time
@@ -123,9 +121,9 @@ namespace UnityEngine
 		public static int frameCount;
 	}
 
-	public enum KeyCode { None, A, D, Space, Return, Escape, KeypadEnter, LeftArrow, RightArrow, UpArrow, DownArrow, Keypad0, Keypad1, Keypad2, Keypad7, Keypad9 }
+	public enum KeyCode { A, D, Space, Return, Escape, KeypadEnter, LeftArrow, RightArrow, UpArrow, DownArrow, Keypad0, Keypad1, Keypad2, Keypad7, Keypad9 }
 
-	public enum TouchPhase { Began, Ended }
+	public enum TouchPhase { Began }
 
 	public struct Touch
 	{
