@@ -102,7 +102,7 @@ public class Scene
 		UILabel scoreValue = Label("ScoreValue", Label("SCORE", hud, "SCORE").transform, "0000");
 		scoreValue.gameObject.AddComponent<ScoreDisplay>().scoreLabel = scoreValue;
 		Label("LevelValue", Label("LEVEL", hud, "LEVEL").transform, "1").gameObject.AddComponent<MultiplierDisplay>();
-		Make("Chain", hud).gameObject.AddComponent<ScoreChainDisplayManager>().textMesh = Make("ChainText", hud).gameObject.AddComponent<TextMesh>();
+		Make("Chain", hud).gameObject.AddComponent<ScoreChainDisplayManager>().textMesh = Make("CHAIN", hud).gameObject.AddComponent<TextMesh>();
 		var meter = Make("Meter", hud).gameObject.AddComponent<MultiplierMeterDisplay>();
 		meter.multiplierMeterSprite = Sprite("MeterFill", meter.transform, 1);
 		meter.multiplierBoxSprite = Make("MultiplierBox", meter.transform).gameObject.AddComponent<UI2DSprite>();
