@@ -215,17 +215,17 @@ namespace UnityEngine
 			if (live && !awoken)
 			{
 				awoken = true;
-				Engine.Send(this, "Awake");
+				Engine.Call(this, "Awake");
 			}
 			bool on = live && enabled;
 			if (on == isOn)
 				return;
 			isOn = on;
 			if (on)
-				Engine.Send(this, "OnEnable");
+				Engine.Call(this, "OnEnable");
 			else
 			{
-				Engine.Send(this, "OnDisable");
+				Engine.Call(this, "OnDisable");
 				if (!live)
 					StopAllCoroutines();
 			}
@@ -329,8 +329,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void Send(MonoBehaviour behaviour, string message, params object[] args) { Call(behaviour, message, args); }
-
 		internal static bool SendToAll(GameObject target, string message, params object[] args)
 		{
 			bool received = false;
@@ -339,8 +337,6 @@ namespace UnityEngine
 			return received;
 		}
 
-		static MonoBehaviour[] Live() { return components.OfType<MonoBehaviour>().Where(b => b.isOn).ToArray(); }
-
 		/// <summary>One frame: Start for new behaviours, Update, coroutines and invokes due, triggers,
 		/// LateUpdate, animations, OnGUI.</summary>
 		public static void Step(float seconds = 1f / 60)
@@ -348,27 +344,30 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (var behaviour in Live())
+			// Each phase checks at call time, so what sleeps or wakes mid-frame is honoured; what is made
+			// this frame has not started and waits for the next.
+			MonoBehaviour[] behaviours = components.OfType<MonoBehaviour>().ToArray();
+			foreach (var behaviour in behaviours)
 				if (behaviour.isOn && !behaviour.started)
 				{
 					behaviour.started = true;
-					Send(behaviour, "Start");
+					Call(behaviour, "Start");
 				}
-			foreach (var behaviour in Live())
+			foreach (var behaviour in behaviours)
 				if (behaviour.isOn && behaviour.started)
-					Send(behaviour, "Update");
-			foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
+					Call(behaviour, "Update");
+			foreach (var behaviour in behaviours)
 				behaviour.RunTimers();
 			Triggers();
-			foreach (var behaviour in Live())
+			foreach (var behaviour in behaviours)
 				if (behaviour.isOn && behaviour.started)
-					Send(behaviour, "LateUpdate");
+					Call(behaviour, "LateUpdate");
 			foreach (var animation in components.OfType<Animation>().Where(a => a.enabled && a.gameObject.activeInHierarchy).ToArray())
 				animation.Advance(Time.deltaTime);
 			GUI.texts.Clear();
-			foreach (var behaviour in Live())
+			foreach (var behaviour in behaviours)
 				if (behaviour.isOn && behaviour.started)
-					Send(behaviour, "OnGUI");
+					Call(behaviour, "OnGUI");
 		}
 
 		/// <summary>When two active boxes begin to overlap, both objects get OnTriggerEnter(the other).</summary>
