@@ -39,7 +39,7 @@ public static class Program
 			case "untouch": VCButtonBase.GetInstance(name).Touch(false); break;
 			case "click":
 				GameObject button = GameObject.Find(name);
-				if (button)
+				if (button && Visible(button.transform))
 					button.SendMessage("OnClick");
 				else
 					Console.WriteLine("no button " + name);
@@ -54,6 +54,18 @@ public static class Program
 			default: Console.WriteLine("unknown command: " + words[0]); break;
 		}
 		Engine.Step();
+		return true;
+	}
+
+	/// <summary>The UI kit acts only on what is seen: the button's widget and the panels above it have alpha above 0.</summary>
+	static bool Visible(Transform button)
+	{
+		for (Transform at = button; at != null; at = at.parent)
+		{
+			UIRect rect = at == button ? at.GetComponent<UIRect>() : at.GetComponent<UIPanel>();
+			if (rect != null && rect.alpha <= 0)
+				return false;
+		}
 		return true;
 	}
 }

@@ -12,6 +12,8 @@ public class Scene
 	const float Half = 200;
 	static readonly Color Highlight = new Color(1, 0.8f, 0);
 	public GameObject root, cube;
+	Renderer ground;
+	UI2DSprite box;
 
 	/// <summary>Builds the scene asleep, then wakes it whole, so everything is wired before Awake and OnEnable.</summary>
 	public Scene(bool steam = false, bool demo = false, bool touch = false, bool tilt = false, string prefs = "playerprefs.txt")
@@ -59,6 +61,7 @@ public class Scene
 		Transform tunnel = Make("Tunnel", root.transform);
 		tunnel.gameObject.AddComponent<PlaneDissolver>().planes = new[] { "Ground", "Ceiling", "LeftWall", "RightWall" }
 			.Select(plane => Swapper(Make(plane, tunnel).gameObject, plane + "Level", false)).ToArray();
+		ground = tunnel.GetChild(0).GetComponent<Renderer>();
 		Transform blur = Make("BlurPlane", root.transform);
 		blur.gameObject.AddComponent<Renderer>().material = new Material("Blur");
 		blur.gameObject.AddComponent<BlurControl>();
@@ -116,6 +119,7 @@ public class Scene
 		meter.maxFeedbackColour = Color.white;
 		m.AddComponent<MaxFeedbackController>().maxFeedback = meter.multiplierMeterMaxFeedbackSprite.gameObject;
 		Colours(meter.multiplierBoxSprite.gameObject.AddComponent<DifficultyColorSwapper>(), true).sprite2D = meter.multiplierBoxSprite;
+		box = meter.multiplierBoxSprite;
 		var feedback = hud.gameObject.AddComponent<MultiplierFeedback>();
 		UISprite flash = Sprite("PickUpFlash", hud, 0);
 		feedback.tweenAlpha = Fade(flash.transform, 0, 1, 0);
@@ -237,6 +241,7 @@ public class Scene
 		AddClip(gameOver.gameOverAnimation, "GameOverHidden", AnimationCurve.Linear(0, 0, 0, 0), 0);
 		m.AddComponent<DemoGameOverMessage>().messageLabel = Label("Message", gameOverObject, "GAME OVER");
 		gameOver.contentRoot = Make("Content", gameOverObject);
+		gameOver.contentRoot.localPosition = new Vector3(-1620, 0, 0);
 		gameOver.scoreLabel = Label("Value", Label("Score", gameOver.contentRoot, "SCORE").transform, "");
 		gameOver.scoreBackgroundLabel = Faint(Label("Mask", gameOver.contentRoot, ""));
 		gameOver.highScoreLabel = Label("Value", Label("Best", gameOver.contentRoot, "BEST").transform, "");
@@ -479,7 +484,7 @@ public class Scene
 	}
 
 	/// <summary>What a player sees: the labels of visible panels (a menu's chosen entry marked), GUI text,
-	/// the cube and what lies ahead of it.</summary>
+	/// the colours a difficulty sets, what plays, the cube and what lies ahead of it.</summary>
 	public string Look()
 	{
 		var screen = new StringBuilder();
@@ -488,6 +493,12 @@ public class Scene
 			screen.AppendLine("[gui] " + text.Replace("\n", " "));
 		if (Time.timeScale == 0)
 			screen.AppendLine("(paused)");
+		Color fog = RenderSettings.fogColor;
+		screen.AppendLine(Format("colours: cube {0} ground {1} fog {2:0.00} {3:0.00} {4:0.00} box {5:0.00} {6:0.00} {7:0.00}",
+			cube.GetComponent<Renderer>().material.name, ground.material.name, fog.r, fog.g, fog.b, box.color.r, box.color.g, box.color.b));
+		var audio = MasterAudio.playlists.Select(p => p.Key + " " + (p.Value.clip ?? "-") + (p.Value.paused ? " paused" : "") + (p.Value.muted ? " muted" : ""))
+			.Concat(MasterAudio.busVolumes.Select(bus => Format("bus {0} {1:0.00}", bus.Key, bus.Value))).ToList();
+		screen.AppendLine("audio:   " + (audio.Count > 0 ? string.Join(", ", audio) : "-"));
 		Vector3 at = cube.transform.position;
 		screen.AppendLine("cube:    " + Where(at));
 		foreach (var box in Object.FindObjectsOfType(typeof(BoxCollider)).Cast<BoxCollider>()
@@ -500,8 +511,10 @@ public class Scene
 	static string Where(Vector3 p)
 	{
 		string plane = p.y <= 1 - Half ? "ground" : p.y >= Half - 1 ? "ceiling" : p.x < 0 ? "left wall" : "right wall";
-		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0,-10} x={1:0} y={2:0} z={3:0}", plane, p.x, p.y, p.z);
+		return Format("{0,-10} x={1:0} y={2:0} z={3:0}", plane, p.x, p.y, p.z);
 	}
+
+	static string Format(string format, params object[] values) { return string.Format(System.Globalization.CultureInfo.InvariantCulture, format, values); }
 
 	static void Describe(Transform at, float alpha, StringBuilder screen)
 	{

@@ -80,6 +80,7 @@ public class GameManager : MonoBehaviour {
 
 
 		Application.targetFrameRate = 60;
+		StartCoroutine("Debugger");
 
 		// Uploads wait for a name other than "DEFAULT": the Steam name, or one made once and kept.
 		if (steam == true) {

@@ -31,6 +31,7 @@ public class LevelManager : MonoBehaviour
 		{
 				// Copies the inspector value into the shared static once at startup.
 				levelConstraints = setInitialLevelConstraints;
+				StartCoroutine ("Debugger");
 		}
 	
 		IEnumerator Debugger ()

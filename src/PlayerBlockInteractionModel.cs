@@ -36,8 +36,8 @@ public class PlayerBlockInteractionModel : MonoBehaviour
 			{
 				OnPickUp();
 			}
-			GameManager.Instance.AddMultiplierMeter(1);
 			GameManager.Instance.AddScore();
+			GameManager.Instance.AddMultiplierMeter(1);
 			PathologicalGames.PoolManager.Pools["EffectsPool"].Spawn(pickUpEffect, other.transform.position, Quaternion.identity);
 
 			if (PlayerStateManager.inTutorial)

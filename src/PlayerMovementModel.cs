@@ -48,6 +48,8 @@ public class PlayerMovementModel : MonoBehaviour
 			GameManager.currentPlane = plane;
 		}
 		transform.localPosition = Place(plane, Mathf.Clamp(lateral, -HalfWidth(plane), HalfWidth(plane)));
+		// Moves only on the frames it is told to: a controller that stops calling stops the cube.
+		lateralDirection = 0;
 	}
 
 	static VelociboxPlane Opposite(VelociboxPlane plane)

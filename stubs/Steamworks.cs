@@ -1,6 +1,6 @@
 // Stand-in for Steamworks (the Steam client API). There is no Steam client here: the signed-in user is
 // the one this process runs as, and stats, achievements and leaderboards are kept in memory for this
-// process; every call answers at once.
+// process; every call answers at once, and each achievement unlocked and score uploaded is logged.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,7 +65,13 @@ namespace Steamworks
 		public static bool SetStat(string pchName, int nData) { stats[pchName] = nData; return true; }
 		public static bool SetStat(string pchName, float fData) { stats[pchName] = fData; return true; }
 		public static bool StoreStats() { return true; }
-		public static bool SetAchievement(string pchName) { return achievements.Add(pchName) || true; }
+		public static bool SetAchievement(string pchName)
+		{
+			if (achievements.Add(pchName))
+				UnityEngine.Debug.Log("[steam] achievement " + pchName + " unlocked");
+			return true;
+		}
+
 		public static bool GetAchievement(string pchName, out bool pbAchieved) { pbAchieved = achievements.Contains(pchName); return true; }
 
 		/// <summary>Finds the board by name, making it where there is none yet.</summary>
@@ -82,6 +88,7 @@ namespace Steamworks
 			var key = (hSteamLeaderboard.m_SteamLeaderboard, SteamUser.GetSteamID().m_SteamID);
 			if (!leaderboardScores.TryGetValue(key, out int best) || nScore > best)
 				leaderboardScores[key] = nScore;
+			UnityEngine.Debug.Log("[steam] score " + nScore + " uploaded to " + leaderboardNames[(int)hSteamLeaderboard.m_SteamLeaderboard - 1] + ", best " + leaderboardScores[key]);
 			return true;
 		}
 

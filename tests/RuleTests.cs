@@ -24,16 +24,14 @@ public class RuleTests
 	{
 		using var play = new Play();
 		var swapper = (DifficultyColorSwapper)Object.FindObjectOfType(typeof(DifficultyColorSwapper));
-		DifficultyColorManager.Instance.ExternallyTriggerDifficultyColorSwap(Difficulty.super);
+		play.Do("press Keypad9");
 		Assert.Equal(swapper.superColor, swapper.sprite2D.color);
-		DifficultyColorManager.Instance.ExternallyTriggerDifficultyColorSwap(Difficulty.ultra);
-		play.Do("wait 0.2");
+		play.Do("press Keypad9", "wait 0.2");
 		Color first = swapper.sprite2D.color;
 		Assert.Equal(DifficultyColorManager.ultraColor1, first);
 		play.Do("wait 0.2");
 		Assert.NotEqual(first, swapper.sprite2D.color);
-		DifficultyColorManager.Instance.ExternallyTriggerDifficultyColorSwap(Difficulty.basic);
-		play.Do("wait 0.2");
+		play.Do("press Keypad9", "wait 0.2");
 		Assert.Equal(swapper.basicColor, swapper.sprite2D.color);
 	}
 

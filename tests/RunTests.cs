@@ -82,6 +82,14 @@ public class RunTests
 			Assert.True(play.scene.cube.GetComponent<PlayerController>().gamePadEnabled);
 			Assert.True(play.Cube.position.y > 50);
 		}
+		using (var play = new Play())
+		{
+			play.Do("hold LeftArrow").StartPlay();
+			Assert.Contains("STEP 1", play.Look());
+			Vector3 stopped = play.Cube.position;
+			play.Do("release LeftArrow", "wait 2");
+			Assert.Equal(stopped, play.Cube.position);
+		}
 		using (var play = new Play(touch: true))
 		{
 			play.Do("touch RightButton", "wait 0.1");
@@ -162,8 +170,9 @@ public class RunTests
 		Assert.Equal(1, PlayerPrefs.GetInt("SuperUnlocked"));
 		Assert.Contains("GAME OVER", play.Do("wait 3").Look());
 
-		GameManager.Instance.difficulty = Difficulty.super;
-		play.Do("press Return", "wait 1.5");
+		play.Do("press Keypad9", "press Return", "wait 1.5");
+		Assert.Equal(Difficulty.super, GameManager.Instance.difficulty);
+		Assert.Contains("[music] TemptationLooped", play.log.ToString());
 		Invulnerable(true);
 		play.LevelUp(9);
 		Assert.True(play.scene.cube.transform.GetChild(1).gameObject.activeSelf);
@@ -184,8 +193,11 @@ public class RunTests
 		using var play = Run(demo: true, level: 3);
 		Invulnerable(true);
 		play.LevelUp(4);
-		Assert.Contains("END OF DEMO", play.Do("wait 1").Look());
+		string screen = play.Do("wait 1").Look();
+		Assert.Contains("END OF DEMO", screen);
 		Assert.Equal(0, LevelManager.blockPatternSpeed);
+		Assert.Equal(GameManager.score, PlayerPrefs.GetInt("HighestBasicScore"));
+		Assert.Contains("SCORE " + GameManager.score.ToString("0000"), screen);
 	}
 
 	[Fact]
