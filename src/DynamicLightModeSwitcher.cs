@@ -23,8 +23,9 @@ public class DynamicLightModeSwitcher : MonoBehaviour
         private void OnEnable()
         {
             // Subscribed in OnEnable so a quality change re-evaluates the lights while this object
-            // is active.
+            // is active; re-evaluated here too, as disabling stops the switching loop.
             QualitySelectButton.OnQualityChange += EnableOrDisableDynamicLights;
+            EnableOrDisableDynamicLights();
         }
 
         private void OnDisable()

@@ -426,7 +426,11 @@ public class GameManager : MonoBehaviour {
 		}
 
 		multiplierMeter = 0;
-		if (Instance.steam) {
+		// As in SaveGameData: practice reads PlayerPrefs, and a difficulty with no stored best has 0.
+		currentHighScore = 0;
+		if (difficulty == Difficulty.practice) {
+			currentHighScore = PlayerPrefs.GetInt("HighestPracticeScore");
+		} else if (Instance.steam) {
 			if (Instance.difficulty == Difficulty.basic) {
 				SteamUserStats.GetStat("HighestBasicScore", out currentHighScore);
 			} else if (Instance.difficulty == Difficulty.super) {

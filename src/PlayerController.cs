@@ -29,7 +29,7 @@ public class PlayerController : MonoBehaviour {
     /// <summary>
     /// Switches between keyboard and gamepad based on whichever was used last. This resumes after
     /// Update each frame, so Update has already run the old scheme; the flip calls here keep the
-    /// switching press from being lost. The stick must pass 0.5 to switch, above the 0.1 steering
+    /// switching press from being lost, while flipEnabled allows flips. The stick must pass 0.5 to switch, above the 0.1 steering
     /// deadzone, so slight drift does not take over.
     /// </summary>
     IEnumerator GamePadSwitcher(){
@@ -41,7 +41,9 @@ public class PlayerController : MonoBehaviour {
                 }
                 else if(Input.GetKeyDown(KeyCode.UpArrow) ||Input.GetKeyDown(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.Space) || Input.GetButtonDown("Flip") || Input.GetButtonDown("Alternate Flip")){
                     gamePadEnabled = false;
-                    ControlKeyboard180DegreesFlip();
+                    if(flipEnabled){
+                        ControlKeyboard180DegreesFlip();
+                    }
                 }
             }
             else if(gamePadEnabled == false){
@@ -50,7 +52,9 @@ public class PlayerController : MonoBehaviour {
                 }
                 else if(Input.GetButtonDown("GamePadJump")){
                     gamePadEnabled = true;
-                    ControlGamePad180DegreesFlip();
+                    if(flipEnabled){
+                        ControlGamePad180DegreesFlip();
+                    }
                 }
 
             }

@@ -187,12 +187,12 @@ public class StatisticsManager : MonoBehaviour
             
             if(GameManager.Instance.steam)
             {
-                // Guards the average division; a zero play time shows zeros instead of dividing by
-                // zero sessions.
+                // A zero play time shows zeros, and a zero session count a zero average, instead of
+                // dividing by zero sessions.
                 if(SteamAllStats.Instance.TotalPlayTime > 0)
                 {
                     totalPlaytimeLabel.text = ConvertSecondsToTimeFormat(SteamAllStats.Instance.TotalPlayTime);
-                    averageSessionLabel.text = ConvertSecondsToTimeFormat(SteamAllStats.Instance.TotalPlayTime / SteamAllStats.Instance.TotalSessions);
+                    averageSessionLabel.text = SteamAllStats.Instance.TotalSessions > 0 ? ConvertSecondsToTimeFormat(SteamAllStats.Instance.TotalPlayTime / SteamAllStats.Instance.TotalSessions) : "00:00:00";
                 }
                 else
                 {
@@ -203,11 +203,11 @@ public class StatisticsManager : MonoBehaviour
             else
             {
                 // Without a stored play time both labels show zeros; if TotalSessions is missing
-                // but play time exists, the float division yields infinity.
+                // but play time exists, the average shows zeros instead of dividing by zero.
                 if(PlayerPrefs.HasKey("TotalPlayTime"))
                 {
                     totalPlaytimeLabel.text = ConvertSecondsToTimeFormat(PlayerPrefs.GetFloat("TotalPlayTime"));
-                    averageSessionLabel.text = ConvertSecondsToTimeFormat(PlayerPrefs.GetFloat("TotalPlayTime") / PlayerPrefs.GetInt("TotalSessions"));
+                    averageSessionLabel.text = PlayerPrefs.GetInt("TotalSessions") > 0 ? ConvertSecondsToTimeFormat(PlayerPrefs.GetFloat("TotalPlayTime") / PlayerPrefs.GetInt("TotalSessions")) : "00:00:00";
                 }
                 else
                 {

@@ -78,6 +78,13 @@ public class RunTests
 			Assert.Equal(200, play.Cube.position.x);
 			play.Do("press DownArrow", "press Space");
 			Assert.Equal(VelociboxPlane.right, GameManager.currentPlane);
+			PlayerController.flipEnabled = false;
+			foreach (string switchingFlip in new[] { "press GamePadJump", "press UpArrow" })
+			{
+				play.Do(switchingFlip);
+				Assert.Equal(VelociboxPlane.right, GameManager.currentPlane);
+			}
+			PlayerController.flipEnabled = true;
 			play.Do("axis GamePadHorizontal 0.8", "wait 0.2");
 			Assert.True(play.scene.cube.GetComponent<PlayerController>().gamePadEnabled);
 			Assert.True(play.Cube.position.y > 50);
