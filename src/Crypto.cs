@@ -66,8 +66,8 @@ public class Crypto : MonoBehaviour
         using (var ms = new MemoryStream())
         using (var cs = new CryptoStream(ms, des.CreateEncryptor(), CryptoStreamMode.Write))
         {
-            byte[] EncryptedBytesArray = Encoding.Default.GetBytes(decryptedString);
-            cs.Write(EncryptedBytesArray, 0, EncryptedBytesArray.Length);
+            byte[] decryptedBytes = Encoding.Default.GetBytes(decryptedString);
+            cs.Write(decryptedBytes, 0, decryptedBytes.Length);
             // FlushFinalBlock must run before reading the stream, or the last padded block is
             // never written.
             cs.FlushFinalBlock();

@@ -146,14 +146,14 @@ public class GameOverManager : MonoBehaviour {
 
 			switch ( GameManager.Instance.difficulty){
 					case Difficulty.basic:
-					int resultBasic1=0;
-					Steamworks.SteamUserStats.GetStat("HighestBasicScore", out resultBasic1);									                     
-					                     SetScoreLabels(highScoreLabel, highScoreBackgroundLabel, resultBasic1);
+					int highestBasicScore=0;
+					Steamworks.SteamUserStats.GetStat("HighestBasicScore", out highestBasicScore);									                     
+					                     SetScoreLabels(highScoreLabel, highScoreBackgroundLabel, highestBasicScore);
 						break;
 					case Difficulty.super:
-					int resultsuper2=0;
-					Steamworks.SteamUserStats.GetStat("HighestSuperScore", out resultsuper2);									                     
-					SetScoreLabels(highScoreLabel, highScoreBackgroundLabel,resultsuper2);
+					int highestSuperScore=0;
+					Steamworks.SteamUserStats.GetStat("HighestSuperScore", out highestSuperScore);									                     
+					SetScoreLabels(highScoreLabel, highScoreBackgroundLabel,highestSuperScore);
 						break;
 				}
 			

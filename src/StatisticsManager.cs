@@ -225,29 +225,29 @@ public class StatisticsManager : MonoBehaviour
         {
             if(GameManager.Instance.difficulty == Difficulty.basic)
             {
-                bool HighestBasicScoreSucceess = Steamworks.SteamUserStats.GetStat("HighestBasicScore", out SteamAllStats.Instance.HighestBasicScore);
-                Debugger.Instance.AddLog("Get HighestBasicScore - " + HighestBasicScoreSucceess);
+                bool highestBasicScoreSuccess = Steamworks.SteamUserStats.GetStat("HighestBasicScore", out SteamAllStats.Instance.HighestBasicScore);
+                Debugger.Instance.AddLog("Get HighestBasicScore - " + highestBasicScoreSuccess);
                 
-                bool HighestBasicMultSucceess = Steamworks.SteamUserStats.GetStat("HighestBasicMultiplier", out SteamAllStats.Instance.HighestBasicMultiplier);
-                Debugger.Instance.AddLog("Get HighestBasicMultiplier - " + HighestBasicMultSucceess);
+                bool highestBasicMultiplierSuccess = Steamworks.SteamUserStats.GetStat("HighestBasicMultiplier", out SteamAllStats.Instance.HighestBasicMultiplier);
+                Debugger.Instance.AddLog("Get HighestBasicMultiplier - " + highestBasicMultiplierSuccess);
             }
             else if(GameManager.Instance.difficulty == Difficulty.super)
             {
-                bool HighestSuperScoreSucceess = Steamworks.SteamUserStats.GetStat("HighestSuperScore", out SteamAllStats.Instance.HighestSuperScore);
-                Debugger.Instance.AddLog("Get HighestSuperScore - " + HighestSuperScoreSucceess);
+                bool highestSuperScoreSuccess = Steamworks.SteamUserStats.GetStat("HighestSuperScore", out SteamAllStats.Instance.HighestSuperScore);
+                Debugger.Instance.AddLog("Get HighestSuperScore - " + highestSuperScoreSuccess);
                 
-                bool HighestSuperMultSucceess = Steamworks.SteamUserStats.GetStat("HighestSuperMultiplier", out SteamAllStats.Instance.HighestSuperMultiplier);
-                Debugger.Instance.AddLog("Get HighestSuperMultiplier - " + HighestSuperMultSucceess);
+                bool highestSuperMultiplierSuccess = Steamworks.SteamUserStats.GetStat("HighestSuperMultiplier", out SteamAllStats.Instance.HighestSuperMultiplier);
+                Debugger.Instance.AddLog("Get HighestSuperMultiplier - " + highestSuperMultiplierSuccess);
                 
             }
-            bool TotalSessionsSucceess = Steamworks.SteamUserStats.GetStat("TotalSessions", out SteamAllStats.Instance.TotalSessions);
-            Debugger.Instance.AddLog("Get TotalSessions - " + TotalSessionsSucceess);
+            bool totalSessionsSuccess = Steamworks.SteamUserStats.GetStat("TotalSessions", out SteamAllStats.Instance.TotalSessions);
+            Debugger.Instance.AddLog("Get TotalSessions - " + totalSessionsSuccess);
             
-            bool TotalPlayTimeSucceess = Steamworks.SteamUserStats.GetStat("TotalPlayTime", out SteamAllStats.Instance.TotalPlayTime);
-            Debugger.Instance.AddLog("Get TotalPlayTime - " + TotalPlayTimeSucceess);
+            bool totalPlayTimeSuccess = Steamworks.SteamUserStats.GetStat("TotalPlayTime", out SteamAllStats.Instance.TotalPlayTime);
+            Debugger.Instance.AddLog("Get TotalPlayTime - " + totalPlayTimeSuccess);
             
-            bool TotalCubesSucceess = Steamworks.SteamUserStats.GetStat("CubesCollected", out SteamAllStats.Instance.CubesCollected);
-            Debugger.Instance.AddLog("Get CubesCollected - " + TotalCubesSucceess);
+            bool totalCubesSuccess = Steamworks.SteamUserStats.GetStat("CubesCollected", out SteamAllStats.Instance.CubesCollected);
+            Debugger.Instance.AddLog("Get CubesCollected - " + totalCubesSuccess);
         }
         
         /// <summary>
