@@ -197,7 +197,7 @@ public class GameManager : MonoBehaviour {
 			// The Steam total is read fresh and incremented rather than trusted from the cached
 			// copy, so the local and Steam totals can drift independently.
 			SteamUserStats.GetStat("TotalPlayTime", out SteamAllStats.Instance.TotalPlayTime);
-			SteamUserStats.SetStat("TotalPlayTime", (float)(SteamAllStats.Instance.TotalPlayTime + runTime));
+			SteamUserStats.SetStat("TotalPlayTime", SteamAllStats.Instance.TotalPlayTime + runTime);
 		}
 		runTime = 0;
 		
@@ -499,7 +499,7 @@ public class GameManager : MonoBehaviour {
 					
 					// Fog and material indices are zero-based, so level 2 uses index 1 and level 9
 					// uses index 8.
-					FogColourChanger.Instance.SetFogColour(Mathf.FloorToInt(multiplier) - 1);
+					FogColourChanger.Instance.SetFogColour(multiplier - 1);
 					
 					OnMultiplierChange();
 					
@@ -508,7 +508,7 @@ public class GameManager : MonoBehaviour {
 						PlayerMeshSwapper.Instance.ShowUltraMesh();
 					}
 					
-					OnMaterialSwap(Mathf.FloorToInt(multiplier) - 1);
+					OnMaterialSwap(multiplier - 1);
 					MasterAudio.PlaySoundAndForget("CubeSlam");
 					Thinksquirrel.Utilities.CameraShake.ShakeAll();
 					AchievementPromptManager.Instance.ShowAchievementPrompt(multiplier);

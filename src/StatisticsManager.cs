@@ -97,7 +97,7 @@ public class StatisticsManager : MonoBehaviour
             {
                 if(Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Escape) || Input.GetButtonDown("GamePadStart") || Input.GetButtonDown("GamePadJump") || Input.GetButtonDown("GamePadBack"))
                 {
-                    MasterAudio.PlaySoundAndForget("Confirm", 1.0f, null, 0.0f, null);
+                    MasterAudio.PlaySoundAndForget("Confirm");
                     HideThisPanel();
                     MainTitleManager.Instance.ShowTitle();
                     // Stopping by name works because the coroutine was started by name; the final

@@ -23,7 +23,7 @@ public static class MasterAudio
 		return playlist;
 	}
 
-	public static void PlaySoundAndForget(string sType, float volumePercentage = 1f, float? pitch = null, float delaySoundTime = 0f, string variationName = null)
+	public static void PlaySoundAndForget(string sType, float volumePercentage = 1f, float? pitch = null)
 	{
 		Debug.Log("[sound] " + sType + (pitch.HasValue ? " pitch " + pitch.Value.ToString(CultureInfo.InvariantCulture) : ""));
 	}

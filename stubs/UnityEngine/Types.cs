@@ -96,7 +96,6 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Clamp01(float value) { return Math.Max(0f, Math.Min(1f, value)); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float MoveTowards(float current, float target, float maxDelta)
