@@ -99,13 +99,15 @@ public class Play : IDisposable
 	}
 
 	/// <summary>Steers to the nearest object of the tag ahead until it's taken (or hit, for a block: the run
-	/// ends and it goes), trying the next where one passes; false where none was reached in time.</summary>
+	/// ends and it goes), trying the next where one passes; false where none was reached in time. A target
+	/// whose z jumps ahead was taken and brought back by the pool within the frame.</summary>
 	public bool Reach(string tag = "PickUp", int frames = 1500)
 	{
 		BoxCollider target = null;
+		float z = 0;
 		for (int frame = 0; frame < frames; frame++)
 		{
-			if (target != null && (!target.gameObject.activeSelf || (tag != "PickUp" && !target.gameObject.activeInHierarchy)))
+			if (target != null && (!target.gameObject.activeSelf || target.transform.position.z > z + 100 || (tag != "PickUp" && !target.gameObject.activeInHierarchy)))
 			{
 				Hold(0);
 				return true;
@@ -114,7 +116,10 @@ public class Play : IDisposable
 				target = UnityEngine.Object.FindObjectsOfType(typeof(BoxCollider)).Cast<BoxCollider>().Where(b => b.tag == tag && b.transform.position.z > 0)
 					.OrderBy(b => b.transform.position.z).FirstOrDefault();
 			if (target != null)
+			{
+				z = target.transform.position.z;
 				Steer(target.transform.position);
+			}
 			else
 				Engine.Step();
 		}
